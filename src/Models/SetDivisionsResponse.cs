@@ -1,0 +1,6 @@
+namespace UPSClient_PCL.Models
+{
+    public class SetDivisionsResponse : BaseDivisionResponse
+    {
+    }
+}

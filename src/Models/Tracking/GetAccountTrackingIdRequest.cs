@@ -1,0 +1,16 @@
+namespace UPSClient_PCL.src.Models.Tracking
+{
+    public sealed class GetAccountTrackingIdRequest
+    {
+        /// <summary>
+        /// Email.
+        /// </summary>
+        public string Email { get; set; }
+
+        /// <summary>
+        /// Unique Project Site key used to authorize a user.
+        /// </summary>
+        /// <example>12345F67-890E-1F2D-34C5-678ABDE9Z1C2</example>
+        public string Token { get; set; }
+    }
+}
