@@ -1,7 +1,8 @@
 /*
  * Builds the web portal and help-article addresses from one host and one service path, chosen once
  * at startup. Initialize picks the live or local host and the regular or beta path, then creates a
- * PortalUrls whose constructor appends a fixed suffix to that base for each page. The results live
+ * PortalUrls whose constructor appends a fixed suffix to that base for each page, and sets the API
+ * endpoints the tracking client posts to. The results live
  * in static properties with private setters, so Initialize must run before any of them is read;
  * until then they are null. A later call replaces every value at once, while PortalUrls instances
  * already handed out keep their old addresses.
@@ -34,6 +35,13 @@ namespace UPSClient_PCL.src
         public static string MoreInfoBusinessPlan { get; private set; }
 
         /// <summary>
+        /// The service's API under the same host and path as the portal, and the tracking
+        /// service's events, which have one path for beta and regular builds.
+        /// </summary>
+        public static string UpsApiEndpoint { get; private set; }
+        public static string HTrackApiEndpoint { get; private set; }
+
+        /// <summary>
         /// Null until Initialize runs; code that keeps this reference will not see a later
         /// Initialize, which creates a new instance.
         /// </summary>
@@ -57,6 +65,9 @@ namespace UPSClient_PCL.src
             MoreInfoTeamRoles = $"{host}/articles/standard-business-roles";
             MoreInfoSubscriptions = $"{host}/articles/purchase-standard-subscription";
             MoreInfoBusinessPlan = $"{host}/articles/purchase-business-subscription";
+
+            UpsApiEndpoint = $"{host}/{path}/api";
+            HTrackApiEndpoint = $"{host}/htrack/api";
         }
 
         /// <summary>
