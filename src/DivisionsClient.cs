@@ -62,6 +62,10 @@ namespace UPSClient_PCL.src
 
         private void CheckCredentials()
         {
+            if (GetAuthEmail == null || GetAuthToken == null)
+            {
+                throw new InvalidOperationException("Set GetAuthEmail and GetAuthToken before calling the divisions service.");
+            }
         }
 
         private Uri GetUriForEndpoint(string endpoint)

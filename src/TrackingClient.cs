@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -205,6 +206,8 @@ namespace UPSClient_PCL.src
 
         private void WarnIfUserInformationProviderNull()
         {
+            if (_userInformationProvider == null)
+                Trace.TraceWarning("TrackingClient: call SetUserInformationProvider before tracking an onboarding event.");
         }
 
         public void TrackOnboardingEvent(
