@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
@@ -158,20 +159,104 @@ namespace UPSClient_PCL.src
             this.RemoveDivisionAsync(divisionId, filesAction).Wait();
         }
 
-        public void UpdateDivision()
+        public UpdateDivisionResponse UpdateDivision(int divisionId, string name)
         {
+            this.CheckCredentials();
+
+            var request = new UpdateDivisionRequest
+            {
+                Email = this.GetAuthEmail(),
+                Token = this.GetAuthToken(),
+                AppSecret = AppSecret,
+                DivisionId = divisionId,
+                DivisionName = name,
+            };
+
+            var content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
+            var response = this.m_HttpClient.PostAsync(this.GetUriForEndpoint(Endpoints.UpdateDivision), content).Result;
+            if (response.IsSuccessStatusCode)
+            {
+                var resultJson = response.Content.ReadAsStringAsync().Result;
+                var result = JsonConvert.DeserializeObject<UpdateDivisionResponse>(resultJson);
+                if (result.Errors.Count > 0)
+                {
+                    throw new DivisionApiException(result.Errors);
+                }
+                return result;
+            }
+
+            switch (response.StatusCode)
+            {
+                case HttpStatusCode.Unauthorized:
+                    break;
+                case HttpStatusCode.PaymentRequired:
+                    break;
+                case HttpStatusCode.Forbidden:
+                    break;
+                case HttpStatusCode.BadRequest:
+                    break;
+            }
+            return null;
         }
 
-        public void AssignMemberToDivision()
+        public void AssignMemberToDivision(string userEmail, int divisionId)
         {
+            var emails = this.GetDivisionMemberEmails(divisionId);
+            if (!emails.Contains(userEmail, StringComparer.OrdinalIgnoreCase))
+            {
+                this.SetMembers(divisionId, emails.Append(userEmail).ToArray());
+            }
         }
 
         public void UnassignMemberFromDivision(string userEmail, int divisionId)
         {
+            var emails = this.GetDivisionMemberEmails(divisionId);
+            this.SetMembers(divisionId, emails.Where(e => !string.Equals(e, userEmail, StringComparison.OrdinalIgnoreCase)).ToArray());
         }
 
-        public void GetDivision(int divisionId)
+        private string[] GetDivisionMemberEmails(int divisionId)
         {
+            var division = this.GetDivisionsForTeam()?.FirstOrDefault(d => d.Id == divisionId);
+            return division == null ? new string[0] : division.Members.Select(m => m.Email).ToArray();
+        }
+
+        public GetDivisionResponse GetDivision(int divisionId)
+        {
+            this.CheckCredentials();
+
+            var request = new GetDivisionRequest
+            {
+                Email = this.GetAuthEmail(),
+                Token = this.GetAuthToken(),
+                AppSecret = AppSecret,
+                DivisionId = divisionId,
+            };
+
+            var content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
+            var response = this.m_HttpClient.PostAsync(this.GetUriForEndpoint(Endpoints.GetDivision), content).Result;
+            if (response.IsSuccessStatusCode)
+            {
+                var resultJson = response.Content.ReadAsStringAsync().Result;
+                var result = JsonConvert.DeserializeObject<GetDivisionResponse>(resultJson);
+                if (result.Errors.Count > 0)
+                {
+                    throw new DivisionApiException(result.Errors);
+                }
+                return result;
+            }
+
+            switch (response.StatusCode)
+            {
+                case HttpStatusCode.Unauthorized:
+                    break;
+                case HttpStatusCode.PaymentRequired:
+                    break;
+                case HttpStatusCode.Forbidden:
+                    break;
+                case HttpStatusCode.BadRequest:
+                    break;
+            }
+            return null;
         }
 
         public async Task<DivisionInformation[]> GetDivisionsForTeamAsync()

@@ -44,7 +44,7 @@ namespace UPSClient_PCL.src
                         return false;
                     }
 
-                return true;
+                return false;
             }
         }
         public bool IsFileSharedWith(string email, string token, string fileId, string toEmail)

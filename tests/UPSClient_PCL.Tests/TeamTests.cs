@@ -2,6 +2,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using UPSClient_PCL.Models;
 using UPSClient_PCL.src;
+using UPSClient_PCL.src.Models.Divisions;
 using UPSClient_PCL.src.Models.Members;
 using Xunit;
 using TeamMemberInfo = UPSClient_PCL.Models.GetTeamMembersInfoResponse.TeamMemberInfo;
@@ -101,6 +102,40 @@ namespace UPSClient_PCL.Tests
         }
 
         [Fact]
+        public void DivisionIsReadRenamedAndItsMembersChanged()
+        {
+            var (email, token) = SignUp();
+            new TeamClient(ApiUrl).AddNewTeamMember(new AddMemberRequest { Email = email, Token = token, MemberInfo = new TeamMemberInfo { Email = "fi-" + email } });
+            var client = new DivisionsClient(ApiUrl + "/") { GetAuthEmail = () => email, GetAuthToken = () => token };
+            var division = client.CreateDivision("Sales");
+            client.CreateDivision("Support");
+            var folderId = client.CreateDivisionFolder(email, token, division.Id);
+
+            client.AssignMemberToDivision(email, division.Id);
+            client.AssignMemberToDivision("fi-" + email, division.Id);
+            client.AssignMemberToDivision(email, division.Id);
+            Assert.Equal(new[] { email, "fi-" + email }, client.GetDivisionsForTeam()[0].Members.Select(m => m.Email));
+            client.UnassignMemberFromDivision(email, division.Id);
+            Assert.Equal(new[] { "fi-" + email }, client.GetDivisionsForTeam()[0].Members.Select(m => m.Email));
+
+            Assert.Equal("Field Sales", client.UpdateDivision(division.Id, "Field Sales").DivisionName);
+            var used = Assert.Throws<DivisionApiException>(() => client.UpdateDivision(division.Id, "support"));
+            Assert.Equal(new[] { BaseDivisionResponse.ErrorTypes.DivisionNameAlreadyUsed }, used.Errors);
+
+            var read = client.GetDivision(division.Id);
+            Assert.Equal("Field Sales", read.DivisionName);
+            Assert.Equal(folderId, read.DivisionFolderId);
+            int memberId;
+            lock (this.Fixture.Store)
+            {
+                memberId = this.Fixture.Store.Find("fi-" + email).Id;
+            }
+            Assert.Equal(memberId, read.DivisionMembers.Single().AccountId);
+            Assert.Equal(division.Id, read.DivisionMembers.Single().DivisionId);
+            Assert.Throws<DivisionApiException>(() => client.GetDivision(-1));
+        }
+
+        [Fact]
         public void OrganizationMembersAreAddedOnceAndGetDivisions()
         {
             var (email, token) = SignUp();
@@ -128,6 +163,7 @@ namespace UPSClient_PCL.Tests
             Assert.True(client.IsFileSharedWith(email, token, "F-17", "b@x.test"));
             Assert.False(client.IsFileSharedWith(email, token, "F-17", "c@x.test"));
             Assert.False(client.IsFileSharedWith(email, token, "F-18", "a@x.test"));
+            Assert.False(client.Share(new ShareRequest { Email = email, Token = token, ToEmails = " ; ", ProjectLink = "http://localhost/open?fileId=F-19" }));
         }
     }
 }
