@@ -171,32 +171,7 @@ namespace UPSClient_PCL.src
                 DivisionId = divisionId,
                 DivisionName = name,
             };
-
-            var content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
-            var response = this.m_HttpClient.PostAsync(this.GetUriForEndpoint(Endpoints.UpdateDivision), content).Result;
-            if (response.IsSuccessStatusCode)
-            {
-                var resultJson = response.Content.ReadAsStringAsync().Result;
-                var result = JsonConvert.DeserializeObject<UpdateDivisionResponse>(resultJson);
-                if (result.Errors.Count > 0)
-                {
-                    throw new DivisionApiException(result.Errors);
-                }
-                return result;
-            }
-
-            switch (response.StatusCode)
-            {
-                case HttpStatusCode.Unauthorized:
-                    break;
-                case HttpStatusCode.PaymentRequired:
-                    break;
-                case HttpStatusCode.Forbidden:
-                    break;
-                case HttpStatusCode.BadRequest:
-                    break;
-            }
-            return null;
+            return this.PostDivisionRequest<UpdateDivisionResponse>(Endpoints.UpdateDivision, request);
         }
 
         public void AssignMemberToDivision(string userEmail, int divisionId)
@@ -231,13 +206,17 @@ namespace UPSClient_PCL.src
                 AppSecret = AppSecret,
                 DivisionId = divisionId,
             };
+            return this.PostDivisionRequest<GetDivisionResponse>(Endpoints.GetDivision, request);
+        }
 
+        private TResponse PostDivisionRequest<TResponse>(string endpoint, BaseDivisionRequest request) where TResponse : BaseDivisionResponse
+        {
             var content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
-            var response = this.m_HttpClient.PostAsync(this.GetUriForEndpoint(Endpoints.GetDivision), content).Result;
+            var response = this.m_HttpClient.PostAsync(this.GetUriForEndpoint(endpoint), content).Result;
             if (response.IsSuccessStatusCode)
             {
                 var resultJson = response.Content.ReadAsStringAsync().Result;
-                var result = JsonConvert.DeserializeObject<GetDivisionResponse>(resultJson);
+                var result = JsonConvert.DeserializeObject<TResponse>(resultJson);
                 if (result.Errors.Count > 0)
                 {
                     throw new DivisionApiException(result.Errors);
