@@ -19,7 +19,7 @@ namespace UpsApiStandIn
         public string Token { get; set; }
         public GetTeamMembersInfoResponse.TeamMemberInfo Info { get; set; }
         public DateTime? TrialStart { get; set; }
-        public DateTime? TrialEnd { get; set; }
+        public DateTime? TrialEnd => this.TrialStart?.AddDays(Store.TrialDays);
         public bool BusinessTrial { get; set; }
         public SetMoreDetailsRequest Details { get; set; }
         public string Drive365FolderId { get; set; }
@@ -116,11 +116,15 @@ namespace UpsApiStandIn
             return member != null && member.TeamId == caller.TeamId ? member : null;
         }
 
+        public IEnumerable<Division> TeamDivisions(int teamId) => this.Divisions.Where(d => d.TeamId == teamId);
+
+        public Division TeamDivision(Account caller, int divisionId) => this.TeamDivisions(caller.TeamId).FirstOrDefault(d => d.Id == divisionId);
+
         public IEnumerable<Account> DivisionMembers(Division division) => this.Team(division.TeamId).Where(a => a.Info.Divisions.Contains(division.Id));
 
-        public bool DivisionNameUsed(int teamId, string name, int exceptId = 0)
+        public bool DivisionNameUsed(int teamId, string name, int exceptId)
         {
-            return this.Divisions.Any(d => d.TeamId == teamId && d.Id != exceptId && string.Equals(d.Name, name, StringComparison.OrdinalIgnoreCase));
+            return this.TeamDivisions(teamId).Any(d => d.Id != exceptId && string.Equals(d.Name, name, StringComparison.OrdinalIgnoreCase));
         }
 
         public void RemoveDivisionFromMembers(Division division)

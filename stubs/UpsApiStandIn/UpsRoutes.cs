@@ -170,7 +170,7 @@ namespace UpsApiStandIn
             // Team members.
             Post<GetTeamMembersInfoRequest>("Team/GetTeamMembersInfo", q => WithAccount(q.Email, q.Token, a => Json(new GetTeamMembersInfoResponse
             {
-                Divisions = store.Divisions.Where(d => d.TeamId == a.TeamId)
+                Divisions = store.TeamDivisions(a.TeamId)
                     .Select(d => new GetTeamMembersInfoResponse.DivisionInfoShort { Id = d.Id, Name = d.Name, FolderId = d.FolderId }).ToArray(),
                 Members = store.Team(a.TeamId).Select(m => m.Info).ToArray(),
             })));
@@ -276,7 +276,7 @@ namespace UpsApiStandIn
 
             Post<CreateDivisionFolderRequest>("Divisions/CreateDivisionFolder", q => WithAccount(q.Email, q.Token, a =>
             {
-                var division = store.Divisions.FirstOrDefault(d => d.Id == q.DivisionId && d.TeamId == a.TeamId);
+                var division = store.TeamDivision(a, q.DivisionId);
                 if (division == null)
                     return Results.BadRequest();
                 division.FolderId ??= Store.NewToken();
@@ -288,7 +288,7 @@ namespace UpsApiStandIn
 
             Post<MembersRequest>("Members/AddOrganizationMembers", q => WithAccount(q.Email, q.Token, a =>
             {
-                var response = OrganizationMembers(a);
+                var response = new MembersResponse();
                 foreach (var model in q.InsertList ?? new List<MembersResponse.MemberModel>())
                 {
                     var email = model.Email?.Trim();
@@ -312,7 +312,7 @@ namespace UpsApiStandIn
                 if (member == null)
                     return Failed<SetDivisionsResponse>(ErrorTypes.OtherErrors);
                 var ids = q.Divisions ?? new List<int>();
-                member.Info.Divisions = store.Divisions.Where(d => d.TeamId == a.TeamId && ids.Contains(d.Id)).Select(d => d.Id).ToArray();
+                member.Info.Divisions = store.TeamDivisions(a.TeamId).Where(d => ids.Contains(d.Id)).Select(d => d.Id).ToArray();
                 return Json(new SetDivisionsResponse());
             }));
 
@@ -392,7 +392,7 @@ namespace UpsApiStandIn
             {
                 return WithDivisionCaller<TResponse>(q, a =>
                 {
-                    var division = store.Divisions.FirstOrDefault(d => d.Id == divisionId && d.TeamId == a.TeamId);
+                    var division = store.TeamDivision(a, divisionId);
                     return division == null ? Failed<TResponse>(ErrorTypes.OtherErrors) : handler(a, division);
                 });
             }
@@ -408,7 +408,7 @@ namespace UpsApiStandIn
 
             DivisionInformation[] DivisionInfos(int teamId)
             {
-                return store.Divisions.Where(d => d.TeamId == teamId).Select(d => new DivisionInformation
+                return store.TeamDivisions(teamId).Select(d => new DivisionInformation
                 {
                     Id = d.Id,
                     Name = d.Name,
@@ -429,7 +429,6 @@ namespace UpsApiStandIn
         private static void StartTrial(Account owner, bool business)
         {
             owner.TrialStart = DateTime.UtcNow;
-            owner.TrialEnd = owner.TrialStart.Value.AddDays(Store.TrialDays);
             owner.BusinessTrial = business;
         }
 
