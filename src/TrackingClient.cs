@@ -56,7 +56,7 @@ namespace UPSClient_PCL.src
                 var content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
                 var url = Path.Combine(BravarenUrls.UpsApiEndpoint, GetAccountTrackingIdEndpoint);
 
-                using (var response = await _httpClient.PostAsync(url, content))
+                using (var response = await _httpClient.PostAsync(url, content, cancellationToken))
                 {
                     response.EnsureSuccessStatusCode();
                     var responseContent = await response.Content.ReadAsStringAsync();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using UPSClient_PCL.Models.OnlineTemplates;
 using UPSClient_PCL.src;
@@ -39,6 +40,7 @@ namespace UPSClient_PCL.Tests
             var client = new TrackingClient();
 
             Assert.Equal(Guid.Empty, await client.GetAccountTrackingIdAsync(email, token));
+            await Assert.ThrowsAsync<Exception>(() => client.GetAccountTrackingIdAsync(email, token, new CancellationToken(true)));
             var first = Guid.NewGuid();
             await client.LogAccountTrackingIdAsync(email, token, first);
             Assert.Equal(first, client.GetAccountTrackingId(email, token));
