@@ -156,7 +156,7 @@ namespace UPSClient_PCL.src
 
         public void RemoveDivision(int divisionId, RemoveDivisionRequest.FilesActions filesAction)
         {
-            this.RemoveDivisionAsync(divisionId, filesAction).Wait();
+            Task.Run(() => this.RemoveDivisionAsync(divisionId, filesAction)).Wait();
         }
 
         public UpdateDivisionResponse UpdateDivision(int divisionId, string name)
@@ -276,7 +276,7 @@ namespace UPSClient_PCL.src
 
         public DivisionInformation[] GetDivisionsForTeam()
         {
-            return this.GetDivisionsForTeamAsync().Result;
+            return Task.Run(() => this.GetDivisionsForTeamAsync()).Result;
         }
 
         public void SetMembers(int divisionId, string[] emails)

@@ -80,7 +80,7 @@ namespace UPSClient_PCL.src
 
         public Guid GetAccountTrackingId(string email, string token)
         {
-            return GetAccountTrackingIdAsync(email, token).GetAwaiter().GetResult();
+            return Task.Run(() => GetAccountTrackingIdAsync(email, token)).GetAwaiter().GetResult();
         }
 
         public Guid GetAccountTrackingIdSync(string email, string token)
@@ -144,7 +144,7 @@ namespace UPSClient_PCL.src
 
         public void LogAccountTrackingId(string email, string token, Guid accountTrackingId)
         {
-            LogAccountTrackingIdAsync(email, token, accountTrackingId).GetAwaiter().GetResult();
+            Task.Run(() => LogAccountTrackingIdAsync(email, token, accountTrackingId)).GetAwaiter().GetResult();
         }
 
         public void LogAccountTrackingIdSync(string email, string token, Guid accountTrackingId)

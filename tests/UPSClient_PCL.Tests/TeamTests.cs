@@ -92,12 +92,13 @@ namespace UPSClient_PCL.Tests
             var folderId = client.CreateDivisionFolder(email, token, design.Id);
             Assert.NotEmpty(folderId);
 
-            var divisions = client.GetDivisionsForTeam();
+            DivisionInformation[] divisions = null;
+            Assert.True(UiThread.Returns(() => divisions = client.GetDivisionsForTeam()));
             Assert.Equal(new[] { "Design", "Build" }, divisions.Select(d => d.Name));
             Assert.Equal(new[] { email, "di-" + email }, divisions[0].Members.Select(m => m.Email));
             Assert.Equal(folderId, divisions[0].FolderId);
 
-            client.RemoveDivision(build.Id, RemoveDivisionRequest.FilesActions.MoveToRoot);
+            Assert.True(UiThread.Returns(() => client.RemoveDivision(build.Id, RemoveDivisionRequest.FilesActions.MoveToRoot)));
             Assert.Equal("Design", client.GetDivisionsForTeam().Single().Name);
         }
 

@@ -43,10 +43,12 @@ namespace UPSClient_PCL.Tests
             await Assert.ThrowsAsync<Exception>(() => client.GetAccountTrackingIdAsync(email, token, new CancellationToken(true)));
             var first = Guid.NewGuid();
             await client.LogAccountTrackingIdAsync(email, token, first);
-            Assert.Equal(first, client.GetAccountTrackingId(email, token));
+            var read = Guid.Empty;
+            Assert.True(UiThread.Returns(() => read = client.GetAccountTrackingId(email, token)));
+            Assert.Equal(first, read);
 
             var second = Guid.NewGuid();
-            client.LogAccountTrackingId(email, token, second);
+            Assert.True(UiThread.Returns(() => client.LogAccountTrackingId(email, token, second)));
             Assert.Equal(second, client.GetAccountTrackingIdSync(email, token));
             var third = Guid.NewGuid();
             client.LogAccountTrackingIdSync(email, token, third);
