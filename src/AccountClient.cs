@@ -202,6 +202,7 @@ namespace UPSClient_PCL
                     case 403:
                         break;
                 }
+                response.EnsureSuccessStatusCode();
             }
         }
 

@@ -152,6 +152,7 @@ namespace UPSClient_PCL.src
                 case HttpStatusCode.BadRequest:
                     break;
             }
+            response.EnsureSuccessStatusCode();
         }
 
         public void RemoveDivision(int divisionId, RemoveDivisionRequest.FilesActions filesAction)
@@ -297,6 +298,11 @@ namespace UPSClient_PCL.src
             if (response.IsSuccessStatusCode)
             {
                 var resultJson = response.Content.ReadAsStringAsync().Result;
+                var result = JsonConvert.DeserializeObject<BaseDivisionResponse>(resultJson);
+                if (result.Errors.Count > 0)
+                {
+                    throw new DivisionApiException(result.Errors);
+                }
             }
 
             switch (response.StatusCode)
@@ -310,6 +316,7 @@ namespace UPSClient_PCL.src
                 case HttpStatusCode.BadRequest:
                     break;
             }
+            response.EnsureSuccessStatusCode();
         }
 
         public string CreateDivisionFolder(string email, string token, int divisionId)

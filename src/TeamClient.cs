@@ -204,8 +204,7 @@ namespace UPSClient_PCL.src
 
         /// <summary>
         /// Returns nothing on success. A failed status throws UpsApiException when the error body
-        /// parses and otherwise returns quietly, so a normal return does not prove the member was
-        /// removed; transport errors propagate from .Result.
+        /// parses and otherwise HttpRequestException; transport errors propagate from .Result.
         /// </summary>
         public void RemoveTeamMember(RemoveTeamMemberRequest request)
         {
@@ -256,6 +255,7 @@ namespace UPSClient_PCL.src
                     case System.Net.HttpStatusCode.Forbidden:
                         break;
                 }
+                response.EnsureSuccessStatusCode();
             }
         }
 

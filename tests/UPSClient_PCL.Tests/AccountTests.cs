@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 using UPSClient_PCL.Models;
 using UPSClient_PCL.src.Models;
@@ -80,6 +81,7 @@ namespace UPSClient_PCL.Tests
             var accounts = new AccountClient(ApiUrl);
             var subscriptions = new SubscriptionClient(ApiUrl);
             accounts.SetMoreDetails(new SetMoreDetailsRequest { Email = email, Token = token, BusinessName = "Acme", BusinessSize = "10-50" });
+            Assert.Throws<HttpRequestException>(() => accounts.SetMoreDetails(new SetMoreDetailsRequest { Email = email, Token = "stale", BusinessName = "Other" }));
             var organizationId = subscriptions.GetSubscriptionInfo(new SubscriptionRequest { Email = email, Token = token }).OrganizationId.Value;
 
             var refused = accounts.CreateAndAssignDrive365OrganizationFolder(new CreateDrive365FolderRequest { Email = email, Token = token, OrganizationID = organizationId + 1000 });

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 using UPSClient_PCL.Models;
 using UPSClient_PCL.src;
@@ -64,6 +65,10 @@ namespace UPSClient_PCL.Tests
             Assert.Equal(new[] { BaseDivisionResponse.ErrorTypes.DivisionNameAlreadyUsed }, used.Errors);
             var empty = await Assert.ThrowsAsync<DivisionApiException>(() => client.CreateDivisionAsync(" "));
             Assert.Equal(new[] { BaseDivisionResponse.ErrorTypes.DivisionNameFormat }, empty.Errors);
+            Assert.Throws<DivisionApiException>(() => client.SetMembers(-1, new[] { email }));
+            var nowhere = new DivisionsClient(BravarenUrls.LocalHost + "/nowhere/") { GetAuthEmail = () => email, GetAuthToken = () => token };
+            await Assert.ThrowsAsync<HttpRequestException>(() => nowhere.RemoveDivisionAsync(1, RemoveDivisionRequest.FilesActions.MoveToRoot));
+            Assert.Throws<HttpRequestException>(() => nowhere.SetMembers(1, new[] { email }));
 
             client.GetAuthToken = () => "bad";
             var unauthorized = await Assert.ThrowsAsync<DivisionApiException>(() => client.CreateDivisionAsync("Sales"));
