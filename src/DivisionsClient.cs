@@ -54,7 +54,7 @@ namespace UPSClient_PCL.src
 
             if (!string.IsNullOrEmpty(apiUrl))
             {
-                m_ApiUrl = new Uri(apiUrl);
+                m_ApiUrl = new Uri(apiUrl.EndsWith("/", StringComparison.Ordinal) ? apiUrl : apiUrl + "/");
             }
         }
 

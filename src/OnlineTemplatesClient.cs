@@ -49,7 +49,7 @@ namespace UPSClient_PCL
                     client.Timeout = new TimeSpan(0, 0, _timeOutInSeconds);
                 }
                 var path = _apiUrl + GetSubscriptionDetailsPath;
-                var response = await client.GetAsync($"{path}?query={request.Query}&priority={request.Priority}");
+                var response = await client.GetAsync($"{path}?query={WebUtility.UrlEncode(request.Query)}&priority={request.Priority}");
                 if (response.IsSuccessStatusCode)
                 {
                     return JsonConvert.DeserializeObject<List<SearchResponseModel>>(await response.Content.ReadAsStringAsync());

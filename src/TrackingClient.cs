@@ -135,7 +135,7 @@ namespace UPSClient_PCL.src
                 {
                     response.EnsureSuccessStatusCode();
                 }
-            } catch (TaskCanceledException) {
+            } catch (TaskCanceledException) when (cancellationToken.IsCancellationRequested) {
                 return;
             } catch (Exception ex) {
                 throw new Exception("Error logging user tracking ID: " + ex.Message, ex);
@@ -356,7 +356,7 @@ namespace UPSClient_PCL.src
             try
             {
                 var content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
-                var url = Path.Combine(BravarenUrls.HTrackApiEndpoint, TrackGenerateProjectRequestEndpoint, "?securityToken=" + securityToken);
+                var url = Path.Combine(BravarenUrls.HTrackApiEndpoint, TrackGenerateProjectRequestEndpoint, "?securityToken=" + WebUtility.UrlEncode(securityToken));
 
                 using (await _hTrackHttpClient.PostAsync(url, content)) { }
             }

@@ -74,7 +74,7 @@ namespace UPSClient_PCL.Example
                 Console.WriteLine($"team member: {ex.Error.Message} {string.Join(" ", ex.Error.ErrorDetails)}");
             }
 
-            var divisions = new DivisionsClient(apiUrl + "/") { GetAuthEmail = () => email, GetAuthToken = () => token };
+            var divisions = new DivisionsClient(apiUrl) { GetAuthEmail = () => email, GetAuthToken = () => token };
             try
             {
                 var division = divisions.CreateDivision("Planning");
