@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 
@@ -11,11 +10,9 @@ namespace UPSClient_PCL.Tests
     /// </summary>
     public sealed class UiThread : SynchronizationContext
     {
-        private readonly ConcurrentQueue<(SendOrPostCallback, object)> m_Posted = new ConcurrentQueue<(SendOrPostCallback, object)>();
-
         public override void Post(SendOrPostCallback d, object state)
         {
-            this.m_Posted.Enqueue((d, state));
+            // The thread ends when the call returns, so it would never get to posted work.
         }
 
         /// <summary>
