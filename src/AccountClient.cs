@@ -11,7 +11,7 @@ namespace UPSClient_PCL
     public class AccountClient
     {
 
-        private const string GetSubscriptionDetailsPath = "Account/StartTrial";
+        private const string StartTrialPath = "Account/StartTrial";
         private const string SignUpPath = "Account/SignUp";
         private const string SignInPath = "Account/SignIn";
         private const string CreateAndAssignDrive365OrganizationFolderPath = "Account/CreateAndAssignDrive365OrganizationFolder";
@@ -47,7 +47,7 @@ namespace UPSClient_PCL
                 if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + GetSubscriptionDetailsPath, content);
+                var responseTask = httpClient.PostAsync(this._apiUrl + StartTrialPath, content);
                 var response = responseTask.Result;
                 if (response.IsSuccessStatusCode)
                 {

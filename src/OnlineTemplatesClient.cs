@@ -13,7 +13,7 @@ namespace UPSClient_PCL
     {
         private readonly string _apiUrl = "https://www.planning-service.example/onlinetemplatesservice/api/";
 
-        private const string GetSubscriptionDetailsPath = "Search/";
+        private const string SearchPath = "Search/";
 
         private readonly int _timeOutInSeconds;
 
@@ -48,7 +48,7 @@ namespace UPSClient_PCL
                 {
                     client.Timeout = new TimeSpan(0, 0, _timeOutInSeconds);
                 }
-                var path = _apiUrl + GetSubscriptionDetailsPath;
+                var path = _apiUrl + SearchPath;
                 var response = await client.GetAsync($"{path}?query={WebUtility.UrlEncode(request.Query)}&priority={request.Priority}");
                 if (response.IsSuccessStatusCode)
                 {
