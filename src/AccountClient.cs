@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System;
+using System.Net;
 using System.Net.Http;
 using System.Text;
 using UPSClient_PCL.Models;
@@ -55,15 +56,15 @@ namespace UPSClient_PCL
                     return JsonConvert.DeserializeObject<StartTrialResponse>(json);
                 }
 
-                switch ((int)response.StatusCode)
+                switch (response.StatusCode)
                 {
-                    case 400:
+                    case HttpStatusCode.BadRequest:
                         break;
-                    case 401:
+                    case HttpStatusCode.Unauthorized:
                         break;
-                    case 402:
+                    case HttpStatusCode.PaymentRequired:
                         break;
-                    case 403:
+                    case HttpStatusCode.Forbidden:
                         break;
                 }
 
@@ -89,15 +90,15 @@ namespace UPSClient_PCL
                     return JsonConvert.DeserializeObject<SignUpResponse>(json);
                 }
 
-                switch ((int)response.StatusCode)
+                switch (response.StatusCode)
                 {
-                    case 400:
+                    case HttpStatusCode.BadRequest:
                         break;
-                    case 401:
+                    case HttpStatusCode.Unauthorized:
                         break;
-                    case 402:
+                    case HttpStatusCode.PaymentRequired:
                         break;
-                    case 403:
+                    case HttpStatusCode.Forbidden:
                         break;
                 }
 
@@ -123,15 +124,15 @@ namespace UPSClient_PCL
                     return JsonConvert.DeserializeObject<SignInResponse>(json);
                 }
 
-                switch ((int)response.StatusCode)
+                switch (response.StatusCode)
                 {
-                    case 400:
+                    case HttpStatusCode.BadRequest:
                         break;
-                    case 401:
+                    case HttpStatusCode.Unauthorized:
                         break;
-                    case 402:
+                    case HttpStatusCode.PaymentRequired:
                         break;
-                    case 403:
+                    case HttpStatusCode.Forbidden:
                         break;
                 }
 
@@ -157,15 +158,15 @@ namespace UPSClient_PCL
                     return JsonConvert.DeserializeObject<CreateDrive365FolderResponse>(json);
                 }
 
-                switch ((int)response.StatusCode)
+                switch (response.StatusCode)
                 {
-                    case 400:
+                    case HttpStatusCode.BadRequest:
                         break;
-                    case 401:
+                    case HttpStatusCode.Unauthorized:
                         break;
-                    case 402:
+                    case HttpStatusCode.PaymentRequired:
                         break;
-                    case 403:
+                    case HttpStatusCode.Forbidden:
                         break;
                 }
 
@@ -191,15 +192,15 @@ namespace UPSClient_PCL
                     return;
                 }
 
-                switch ((int)response.StatusCode)
+                switch (response.StatusCode)
                 {
-                    case 400:
+                    case HttpStatusCode.BadRequest:
                         break;
-                    case 401:
+                    case HttpStatusCode.Unauthorized:
                         break;
-                    case 402:
+                    case HttpStatusCode.PaymentRequired:
                         break;
-                    case 403:
+                    case HttpStatusCode.Forbidden:
                         break;
                 }
                 response.EnsureSuccessStatusCode();
@@ -222,15 +223,15 @@ namespace UPSClient_PCL
                     return true;
                 }
 
-                switch ((int)response.StatusCode)
+                switch (response.StatusCode)
                 {
-                    case 400:
+                    case HttpStatusCode.BadRequest:
                         break;
-                    case 401:
+                    case HttpStatusCode.Unauthorized:
                         break;
-                    case 402:
+                    case HttpStatusCode.PaymentRequired:
                         break;
-                    case 403:
+                    case HttpStatusCode.Forbidden:
                         break;
                 }
 
@@ -254,15 +255,15 @@ namespace UPSClient_PCL
                     return true;
                 }
 
-                switch ((int)response.StatusCode)
+                switch (response.StatusCode)
                 {
-                    case 400:
+                    case HttpStatusCode.BadRequest:
                         break;
-                    case 401:
+                    case HttpStatusCode.Unauthorized:
                         break;
-                    case 402:
+                    case HttpStatusCode.PaymentRequired:
                         break;
-                    case 403:
+                    case HttpStatusCode.Forbidden:
                         break;
                 }
 
@@ -286,15 +287,15 @@ namespace UPSClient_PCL
                     return true;
                 }
 
-                switch ((int)response.StatusCode)
+                switch (response.StatusCode)
                 {
-                    case 400:
+                    case HttpStatusCode.BadRequest:
                         break;
-                    case 401:
+                    case HttpStatusCode.Unauthorized:
                         break;
-                    case 402:
+                    case HttpStatusCode.PaymentRequired:
                         break;
-                    case 403:
+                    case HttpStatusCode.Forbidden:
                         break;
                 }
 

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System;
+using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -52,15 +53,15 @@ namespace UPSClient_PCL
                     return JsonConvert.DeserializeObject<SubscriptionResponse>(json);
                 }
 
-                switch ((int)response.StatusCode)
+                switch (response.StatusCode)
                 {
-                    case 400:
+                    case HttpStatusCode.BadRequest:
                         break;
-                    case 401:
+                    case HttpStatusCode.Unauthorized:
                         break;
-                    case 402:
+                    case HttpStatusCode.PaymentRequired:
                         break;
-                    case 403:
+                    case HttpStatusCode.Forbidden:
                         break;
                 }
 
@@ -86,15 +87,15 @@ namespace UPSClient_PCL
                     return Convert.ToBoolean(json);
                 }
 
-                switch ((int)response.StatusCode)
+                switch (response.StatusCode)
                 {
-                    case 400:
+                    case HttpStatusCode.BadRequest:
                         break;
-                    case 401:
+                    case HttpStatusCode.Unauthorized:
                         break;
-                    case 402:
+                    case HttpStatusCode.PaymentRequired:
                         break;
-                    case 403:
+                    case HttpStatusCode.Forbidden:
                         break;
                 }
 
@@ -119,15 +120,15 @@ namespace UPSClient_PCL
                     return Convert.ToBoolean(json);
                 }
 
-                switch ((int)response.StatusCode)
+                switch (response.StatusCode)
                 {
-                    case 400:
+                    case HttpStatusCode.BadRequest:
                         break;
-                    case 401:
+                    case HttpStatusCode.Unauthorized:
                         break;
-                    case 402:
+                    case HttpStatusCode.PaymentRequired:
                         break;
-                    case 403:
+                    case HttpStatusCode.Forbidden:
                         break;
                 }
 
