@@ -48,8 +48,7 @@ namespace UPSClient_PCL
                 if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + StartTrialPath, content);
-                var response = responseTask.Result;
+                var response = httpClient.PostAsync(this._apiUrl + StartTrialPath, content).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     var json = response.Content.ReadAsStringAsync().Result;
@@ -82,8 +81,7 @@ namespace UPSClient_PCL
                 if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + SignUpPath, content);
-                var response = responseTask.Result;
+                var response = httpClient.PostAsync(this._apiUrl + SignUpPath, content).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     var json = response.Content.ReadAsStringAsync().Result;
@@ -116,8 +114,7 @@ namespace UPSClient_PCL
                 if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + SignInPath, content);
-                var response = responseTask.Result;
+                var response = httpClient.PostAsync(this._apiUrl + SignInPath, content).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     var json = response.Content.ReadAsStringAsync().Result;
@@ -150,8 +147,7 @@ namespace UPSClient_PCL
                 if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + CreateAndAssignDrive365OrganizationFolderPath, content);
-                var response = responseTask.Result;
+                var response = httpClient.PostAsync(this._apiUrl + CreateAndAssignDrive365OrganizationFolderPath, content).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     var json = response.Content.ReadAsStringAsync().Result;
@@ -184,11 +180,9 @@ namespace UPSClient_PCL
                 if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + SetMoreDetailsPath, content);
-                var response = responseTask.Result;
+                var response = httpClient.PostAsync(this._apiUrl + SetMoreDetailsPath, content).Result;
                 if (response.IsSuccessStatusCode)
                 {
-                    var json = response.Content.ReadAsStringAsync().Result;
                     return;
                 }
 
@@ -216,8 +210,7 @@ namespace UPSClient_PCL
                 if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + StartBusinessTrialFromStandardTrialPath, content);
-                var response = responseTask.Result;
+                var response = httpClient.PostAsync(this._apiUrl + StartBusinessTrialFromStandardTrialPath, content).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     return true;
@@ -248,8 +241,7 @@ namespace UPSClient_PCL
                 if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + StartBusinessTrialPath, content);
-                var response = responseTask.Result;
+                var response = httpClient.PostAsync(this._apiUrl + StartBusinessTrialPath, content).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     return true;
@@ -280,8 +272,7 @@ namespace UPSClient_PCL
                 if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + CancelBusinessTrialPath, content);
-                var response = responseTask.Result;
+                var response = httpClient.PostAsync(this._apiUrl + CancelBusinessTrialPath, content).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     return true;

@@ -37,7 +37,6 @@ namespace UPSClient_PCL.src
                 try {
                     var responseMessage = httpClient.PostAsync ( _apiUrl + SharePath, content ).GetAwaiter().GetResult();
                     if ( responseMessage.IsSuccessStatusCode ) {
-                        var responseObjectString = responseMessage.Content.ReadAsStringAsync().Result;
                         return true;
                         }
                     } catch ( Exception ) {

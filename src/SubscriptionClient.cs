@@ -45,8 +45,7 @@ namespace UPSClient_PCL
                 else if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + GetSubscriptionDetailsPath, content);
-                var response = responseTask.Result;
+                var response = httpClient.PostAsync(this._apiUrl + GetSubscriptionDetailsPath, content).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     var json = response.Content.ReadAsStringAsync().Result;
@@ -79,8 +78,7 @@ namespace UPSClient_PCL
                 if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + AddStoreSubscriptionPath, content);
-                var response = responseTask.Result;
+                var response = httpClient.PostAsync(this._apiUrl + AddStoreSubscriptionPath, content).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     var json = response.Content.ReadAsStringAsync().Result;
@@ -112,8 +110,7 @@ namespace UPSClient_PCL
                 if (this._timeOutInSeconds > 0)
                     httpClient.Timeout = new TimeSpan(0, 0, this._timeOutInSeconds);
 
-                var responseTask = httpClient.PostAsync(this._apiUrl + UpdateStoreSubscriptionPath, content);
-                var response = responseTask.Result;
+                var response = httpClient.PostAsync(this._apiUrl + UpdateStoreSubscriptionPath, content).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     var json = response.Content.ReadAsStringAsync().Result;
