@@ -234,7 +234,7 @@ namespace UPSClient_PCL.src
                     TrackOnboardingEvent(trackingId, platform, step, eventName, parameters);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Do not throw
             }
@@ -258,7 +258,7 @@ namespace UPSClient_PCL.src
                     await TrackOnboardingEventAsync(email, token, platform, step, eventName, parameters);
                 }).ConfigureAwait(false);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Do not throw
             }
@@ -281,7 +281,7 @@ namespace UPSClient_PCL.src
                     await TrackOnboardingEventAsync(trackingId, platform, step, eventName, parameters);
                 }).ConfigureAwait(false);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Do not throw
             }
@@ -314,7 +314,7 @@ namespace UPSClient_PCL.src
 
                 using (await _hTrackHttpClient.PostAsync(url, content)) { }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Do not throw
             }
@@ -345,7 +345,7 @@ namespace UPSClient_PCL.src
 
                 using (await _hTrackHttpClient.PostAsync(url, content)) { }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Do not throw
             }
@@ -360,7 +360,7 @@ namespace UPSClient_PCL.src
 
                 using (await _hTrackHttpClient.PostAsync(url, content)) { }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Do not throw
             }
