@@ -95,9 +95,7 @@ namespace UPSClient_PCL.src
                     if (response.IsSuccessStatusCode)
                     {
                         var responseJson = response.Content.ReadAsStringAsync().Result;
-                        var result = JsonConvert.DeserializeObject<GetTeamMembersInfoResponse>(responseJson);
-
-                        return result;
+                        return JsonConvert.DeserializeObject<GetTeamMembersInfoResponse>(responseJson);
                     }
                     switch (response.StatusCode)
                     {
@@ -411,9 +409,7 @@ namespace UPSClient_PCL.src
                 if (response.IsSuccessStatusCode)
                 {
                     var responseJson = response.Content.ReadAsStringAsync().Result;
-                    var result = JsonConvert.DeserializeObject<ResetMemberPasswordResponse>(responseJson);
-
-                    return result;
+                    return JsonConvert.DeserializeObject<ResetMemberPasswordResponse>(responseJson);
                 }
 
                 switch (response.StatusCode)
@@ -461,9 +457,7 @@ namespace UPSClient_PCL.src
                     var responseJson = response.Content.ReadAsStringAsync().Result;
                     // The body must be a bare JSON true or false; anything else throws from
                     // DeserializeObject.
-                    var result = JsonConvert.DeserializeObject<bool>(responseJson);
-
-                    return result;
+                    return JsonConvert.DeserializeObject<bool>(responseJson);
                 }
 
                 switch (response.StatusCode)
@@ -506,9 +500,7 @@ namespace UPSClient_PCL.src
                 if (response.IsSuccessStatusCode)
                 {
                     var responseJson = response.Content.ReadAsStringAsync().Result;
-                    var result = JsonConvert.DeserializeObject<bool>(responseJson);
-
-                    return result;
+                    return JsonConvert.DeserializeObject<bool>(responseJson);
                 }
 
                 switch (response.StatusCode)
